@@ -89,6 +89,7 @@ public class ADManager : MonoBehaviour
             bannerBL = "YOUR_ADMOB_BANNER_BOTTOM_ID";
             bannerBR = "YOUR_ADMOB_BANNER_BOTTOM_ID";
             interstitialID = "YOUR_ADMOB_INTERSTITIAL_ID";
+            rewardedVideoID = "YOUR_ADMOB_REWARDED_VIDEO_ID";
             unityID = "YOUR_UNITY_GAME_ID";
         }
 
@@ -335,7 +336,7 @@ public class ADManager : MonoBehaviour
 
     public void GamePlay()
     {
-        if (Advertisement.IsReady())
+        if (PlayerPrefs.GetInt("RemoveAD") == 0 && Advertisement.IsReady())
         {
             Advertisement.Show();
         }else
@@ -361,10 +362,7 @@ public class ADManager : MonoBehaviour
             {
                 Advertisement.Show();
             }
-        }
-        else
-        {
-            if (interstitial.IsLoaded())
+            else if (interstitial.IsLoaded())
             {
                 ShowInterstitial();
             }

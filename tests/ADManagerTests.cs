@@ -120,7 +120,7 @@ public class ADManagerTests
             Assert.DoesNotContain("shown", Calls("Start",
                 "ShowBannerSmart", "ShowBannerTopLeft", "ShowBannerTopRight", "ShowBannerBottomLeft", "ShowBannerBottomRight",
                 "ShowBannerTopLeftLarge", "ShowBannerTopRightLarge", "ShowBannerBottomLeftLarge", "ShowBannerBottomRightLarge",
-                "ShowInterstitial", "Exit", "BackPress"));
+                "ShowInterstitial", "GamePlay", "Exit", "BackPress"));
         }
         finally
         {
