@@ -301,9 +301,7 @@ public class ADManager : MonoBehaviour
 
 	private void RequestInterstitial()
 	{
-        AdRequest request;
-        request = new AdRequest.Builder()
-            .Build();
+        AdRequest request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);
 
     }
